@@ -68,7 +68,7 @@ public class SDKInterfaceAndroid : U8SDKInterface
     public override void SubmitGameData(U8ExtraGameData data)
     {
         Debug.Log("AndroidSubmitGameData");
-        jo.Call("submitExtraData", JsonUtility.ToJson(data));
+        jo.Call("submitGameData", JsonUtility.ToJson(data));
     }
 
     public override bool SDKExit()
