@@ -48,7 +48,9 @@ public class RenderQueueModifier : MonoBehaviour {
 			} else {
 				foreach (var item in myRenderers) {
 					foreach (var m in item.materials) {
-						m.renderQueue = lasetQueue + offQueue;
+						if (m != null) {
+							m.renderQueue = lasetQueue + offQueue;
+						}
 					}
 				}
 			}
@@ -64,13 +66,17 @@ public class RenderQueueModifier : MonoBehaviour {
 		if (sharedMaterial) {
 			foreach (var item in myRenderers) {
 				foreach (var m in item.sharedMaterials) {
-					m.renderQueue = lasetQueue + offQueue;
+					if (m != null) {
+						m.renderQueue = lasetQueue + offQueue;
+					}
 				}
 			}
 		} else {
 			foreach (var item in myRenderers) {
 				foreach (var m in item.materials) {
-					m.renderQueue = lasetQueue + offQueue;
+					if (m != null) {
+						m.renderQueue = lasetQueue + offQueue;
+					}
 				}
 			}
 		}

@@ -49,9 +49,9 @@ public class ResourceLoad
 		System.Collections.Generic.List<UnityEngine.AssetBundle> targetAssetBundles = ResourceLoad.GetTargetAssetBundles(text);
 		if (targetAssetBundles != null && targetAssetBundles.Count > 0)
 		{
-			// The dependency list is ordered with the requested bundle last. Find returns the
-			// first bundle whose name contains the key.
-			UnityEngine.AssetBundle bundle = System.Array.Find<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => ((UnityEngine.Object)b).name.Contains(text));
+			// The dependency list is ordered with the requested bundle last. FindLast returns it
+			// even when a dependency's name also contains the key.
+			UnityEngine.AssetBundle bundle = System.Array.FindLast<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => ((UnityEngine.Object)b).name.Contains(text));
 			string fileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(path);
 			UnityEngine.Object @object = bundle.LoadAsset<UnityEngine.Object>(fileNameWithoutExtension);
 			if (!ResourceLoad.objs.ContainsKey(text) && @object != null)
@@ -94,7 +94,7 @@ public class ResourceLoad
 		System.Collections.Generic.List<UnityEngine.AssetBundle> targetAssetBundles = ResourceLoad.GetTargetAssetBundles(text);
 		if (targetAssetBundles != null && targetAssetBundles.Count > 0)
 		{
-			UnityEngine.AssetBundle bundle = System.Array.Find<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => ((UnityEngine.Object)b).name.Contains(text));
+			UnityEngine.AssetBundle bundle = System.Array.FindLast<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => ((UnityEngine.Object)b).name.Contains(text));
 			string fileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(path);
 			// GetFileNameWithoutExtension strips ".atlas", so "Spine/hero.atlas" gives "hero", and
 			// the suffix is added back to get the asset name "hero.atlas".
@@ -146,14 +146,14 @@ public class ResourceLoad
 			{
 				if (ResourceLoad.objs.ContainsKey(allAssetBundles[i]))
 				{
-					list.Add(ResourceLoad.objs[allAssetBundles[i]] as UIAtlas);
+					list.Add((ResourceLoad.objs[allAssetBundles[i]] as UnityEngine.GameObject).GetComponent<UIAtlas>());
 				}
 				else
 				{
 					System.Collections.Generic.List<UnityEngine.AssetBundle> targetAssetBundles = ResourceLoad.GetTargetAssetBundles(allAssetBundles[i]);
 					if (targetAssetBundles != null && targetAssetBundles.Count > 0)
 					{
-						UnityEngine.AssetBundle bundle = System.Array.Find<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => ((UnityEngine.Object)b).name.Contains(allAssetBundles[i]));
+						UnityEngine.AssetBundle bundle = System.Array.FindLast<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => ((UnityEngine.Object)b).name.Contains(allAssetBundles[i]));
 						string fileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(allAssetBundles[i]);
 						// Bundle names are lowercase but the prefab name starts with a capital, so
 						// "farm" becomes "Farm". The name must not be empty or Substring throws.

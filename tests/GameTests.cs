@@ -13,11 +13,12 @@ public class GameTests
 		Assert.StartsWith("KEY,English", ResourceLoad.LoadResource<TextAsset>("Localization").text);
 
 		string res = Const.StreamingResourceFolder + Const.ResData + "/", downloaded = Const.ResourceFolder + "/" + Const.ResData + "/";
-		Scene.Bundle(res + "Res.data", "AssetBundleManifest.manifest", "ui/main.data: common.data\ncommon.data:\nui/help.data:\n");
+		Scene.Bundle(res + "Res.data", "AssetBundleManifest.manifest", "ui/main.data: common.data\ncommon.data:\nui/help.data:\natlas/res/farm.data:\n");
 		Scene.Bundle(res + "common.data", "Shared.txt", "shared");
 		Scene.Bundle(res + "ui/main.data", "Main.txt", "shipped");
 		Scene.Bundle(res + "ui/help.data", "Help.txt", "shipped help");
 		Scene.Bundle(downloaded + "ui/main.data", "Main.txt", "downloaded");
+		Scene.Bundle(res + "atlas/res/farm.data", "Farm.prefab", "UIAtlas");
 		File.Delete(downloaded + "ui/help.data");
 		CheckVersion.Instance.UseBundle = true;
 		try
@@ -26,6 +27,8 @@ public class GameTests
 			Assert.Equal("downloaded", ResourceLoad.LoadResource<TextAsset>("UI/Main").text);
 			Assert.Equal("shipped help", ((TextAsset)ResourceLoad.LoadResource("UI/Help")).text);
 			Assert.Null(ResourceLoad.LoadResource<TextAsset>("UI/Missing"));
+			UIAtlas atlas = Assert.Single(ResourceLoad.LoadAllAtlas("Atlas/Res/"));
+			Assert.Same(atlas, Assert.Single(ResourceLoad.LoadAllAtlas("Atlas/Res/")));
 		}
 		finally
 		{
