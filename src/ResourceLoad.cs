@@ -36,27 +36,26 @@ public class ResourceLoad
 	{
 		if (!CheckVersion.Instance.UseBundle)
 		{
-			UnityEngine.Object obj = UnityEngine.Resources.Load(path);
-			return obj;
+			return UnityEngine.Resources.Load(path);
 		}
 		// The cache key is also the bundle name, so "UI/Main" becomes "ui/main.data" and must
 		// match a name in the manifest exactly.
-		string text = path.ToLower() + ".data";
-		if (ResourceLoad.objs.ContainsKey(text))
+		string key = path.ToLower() + ".data";
+		if (ResourceLoad.objs.ContainsKey(key))
 		{
-			return ResourceLoad.objs[text];
+			return ResourceLoad.objs[key];
 		}
-		System.Collections.Generic.List<UnityEngine.AssetBundle> targetAssetBundles = ResourceLoad.GetTargetAssetBundles(text);
+		System.Collections.Generic.List<UnityEngine.AssetBundle> targetAssetBundles = ResourceLoad.GetTargetAssetBundles(key);
 		if (targetAssetBundles != null && targetAssetBundles.Count > 0)
 		{
 			// The dependency list is ordered with the requested bundle last. FindLast returns it
 			// even when a dependency's name also contains the key.
-			UnityEngine.AssetBundle bundle = System.Array.FindLast<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => ((UnityEngine.Object)b).name.Contains(text));
+			UnityEngine.AssetBundle bundle = System.Array.FindLast<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => b.name.Contains(key));
 			string fileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(path);
-			UnityEngine.Object @object = bundle.LoadAsset<UnityEngine.Object>(fileNameWithoutExtension);
-			if (!ResourceLoad.objs.ContainsKey(text) && @object != null)
+			UnityEngine.Object asset = bundle.LoadAsset<UnityEngine.Object>(fileNameWithoutExtension);
+			if (!ResourceLoad.objs.ContainsKey(key) && asset != null)
 			{
-				ResourceLoad.objs.Add(text, @object);
+				ResourceLoad.objs.Add(key, asset);
 			}
 			for (int i = 0; i < targetAssetBundles.Count; i++)
 			{
@@ -67,7 +66,7 @@ public class ResourceLoad
 					targetAssetBundles[i].Unload(false);
 				}
 			}
-			return @object;
+			return asset;
 		}
 		return null;
 	}
@@ -78,23 +77,23 @@ public class ResourceLoad
 		{
 			return UnityEngine.Resources.Load<T>(path);
 		}
-		string text = path.ToLower() + ".data";
-		string text2 = text;
+		string key = path.ToLower() + ".data";
+		string cacheKey = key;
 		// A Spine texture gets its own key, "spine/x.data" becoming "spine/x.data_texture", so it
 		// does not collide with another type cached for the same path. The bundle is still looked
 		// up by the plain key.
-		if (text.Contains("spine/") && typeof(T).ToString() == "UnityEngine.Texture")
+		if (key.Contains("spine/") && typeof(T).ToString() == "UnityEngine.Texture")
 		{
-			text2 += "_texture";
+			cacheKey += "_texture";
 		}
-		if (ResourceLoad.objs.ContainsKey(text2))
+		if (ResourceLoad.objs.ContainsKey(cacheKey))
 		{
-			return ResourceLoad.objs[text2] as T;
+			return ResourceLoad.objs[cacheKey] as T;
 		}
-		System.Collections.Generic.List<UnityEngine.AssetBundle> targetAssetBundles = ResourceLoad.GetTargetAssetBundles(text);
+		System.Collections.Generic.List<UnityEngine.AssetBundle> targetAssetBundles = ResourceLoad.GetTargetAssetBundles(key);
 		if (targetAssetBundles != null && targetAssetBundles.Count > 0)
 		{
-			UnityEngine.AssetBundle bundle = System.Array.FindLast<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => ((UnityEngine.Object)b).name.Contains(text));
+			UnityEngine.AssetBundle bundle = System.Array.FindLast<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => b.name.Contains(key));
 			string fileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(path);
 			// GetFileNameWithoutExtension strips ".atlas", so "Spine/hero.atlas" gives "hero", and
 			// the suffix is added back to get the asset name "hero.atlas".
@@ -102,17 +101,12 @@ public class ResourceLoad
 			{
 				fileNameWithoutExtension += ".atlas";
 			}
-			T t = bundle.LoadAsset<T>(fileNameWithoutExtension);
-			string text3 = text;
-			if (text.Contains("spine/") && typeof(T).ToString() == "UnityEngine.Texture")
+			T asset = bundle.LoadAsset<T>(fileNameWithoutExtension);
+			if (!ResourceLoad.objs.ContainsKey(cacheKey))
 			{
-				text3 += "_texture";
+				ResourceLoad.objs.Add(cacheKey, asset);
 			}
-			if (!ResourceLoad.objs.ContainsKey(text3))
-			{
-				ResourceLoad.objs.Add(text3, t);
-			}
-			if (t == null)
+			if (asset == null)
 			{
 				UnityEngine.Debug.Log("not found =" + fileNameWithoutExtension);
 			}
@@ -123,9 +117,9 @@ public class ResourceLoad
 					targetAssetBundles[i].Unload(false);
 				}
 			}
-			return t;
+			return asset;
 		}
-		return (T)((object)null);
+		return null;
 	}
 
 	/// <summary>
@@ -138,7 +132,7 @@ public class ResourceLoad
 		{
 			return UnityEngine.Resources.LoadAll<UIAtlas>(path);
 		}
-		System.Collections.Generic.List<UIAtlas> list = new System.Collections.Generic.List<UIAtlas>();
+		System.Collections.Generic.List<UIAtlas> atlases = new System.Collections.Generic.List<UIAtlas>();
 		string[] allAssetBundles = ResourceLoad.manifest.GetAllAssetBundles();
 		for (int i = 0; i < allAssetBundles.Length; i++)
 		{
@@ -146,20 +140,20 @@ public class ResourceLoad
 			{
 				if (ResourceLoad.objs.ContainsKey(allAssetBundles[i]))
 				{
-					list.Add((ResourceLoad.objs[allAssetBundles[i]] as UnityEngine.GameObject).GetComponent<UIAtlas>());
+					atlases.Add((ResourceLoad.objs[allAssetBundles[i]] as UnityEngine.GameObject).GetComponent<UIAtlas>());
 				}
 				else
 				{
 					System.Collections.Generic.List<UnityEngine.AssetBundle> targetAssetBundles = ResourceLoad.GetTargetAssetBundles(allAssetBundles[i]);
 					if (targetAssetBundles != null && targetAssetBundles.Count > 0)
 					{
-						UnityEngine.AssetBundle bundle = System.Array.FindLast<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => ((UnityEngine.Object)b).name.Contains(allAssetBundles[i]));
+						UnityEngine.AssetBundle bundle = System.Array.FindLast<UnityEngine.AssetBundle>(targetAssetBundles.ToArray(), (UnityEngine.AssetBundle b) => b.name.Contains(allAssetBundles[i]));
 						string fileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(allAssetBundles[i]);
 						// Bundle names are lowercase but the prefab name starts with a capital, so
 						// "farm" becomes "Farm". The name must not be empty or Substring throws.
 						fileNameWithoutExtension = fileNameWithoutExtension.Substring(0, 1).ToUpper() + fileNameWithoutExtension.Substring(1);
 						UnityEngine.GameObject gameObject = bundle.LoadAsset<UnityEngine.GameObject>(fileNameWithoutExtension);
-						list.Add(gameObject.GetComponent<UIAtlas>());
+						atlases.Add(gameObject.GetComponent<UIAtlas>());
 						if (!ResourceLoad.objs.ContainsKey(allAssetBundles[i]) && gameObject != null)
 						{
 							ResourceLoad.objs.Add(allAssetBundles[i], gameObject);
@@ -175,7 +169,7 @@ public class ResourceLoad
 				}
 			}
 		}
-		return list.ToArray();
+		return atlases.ToArray();
 	}
 
 	/// <summary>
@@ -189,14 +183,14 @@ public class ResourceLoad
 		{
 			return null;
 		}
-		System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
-		ResourceLoad.GetDependsAssetBundleInfo(assetbundleName, ref list);
-		System.Collections.Generic.List<UnityEngine.AssetBundle> list2 = new System.Collections.Generic.List<UnityEngine.AssetBundle>();
-		for (int i = 0; i < list.Count; i++)
+		System.Collections.Generic.List<string> bundleNames = new System.Collections.Generic.List<string>();
+		ResourceLoad.GetDependsAssetBundleInfo(assetbundleName, ref bundleNames);
+		System.Collections.Generic.List<UnityEngine.AssetBundle> bundles = new System.Collections.Generic.List<UnityEngine.AssetBundle>();
+		for (int i = 0; i < bundleNames.Count; i++)
 		{
-			list2.Add(ResourceLoad.LoadBundle(list[i]));
+			bundles.Add(ResourceLoad.LoadBundle(bundleNames[i]));
 		}
-		return list2;
+		return bundles;
 	}
 
 	private static bool IsUI(string bundleName)
@@ -215,22 +209,22 @@ public class ResourceLoad
 	/// </summary>
 	private static UnityEngine.AssetBundle LoadBundle(string bundleName)
 	{
-		string text = Const.ResourceFolder + "/" + Const.ResData + "/" + bundleName;
-		if (!System.IO.File.Exists(text))
+		string filePath = Const.ResourceFolder + "/" + Const.ResData + "/" + bundleName;
+		if (!System.IO.File.Exists(filePath))
 		{
-			text = Const.StreamingResourceFolder + Const.ResData + "/" + bundleName;
+			filePath = Const.StreamingResourceFolder + Const.ResData + "/" + bundleName;
 		}
 		if (ResourceLoad.IsUI(bundleName))
 		{
 			// Each UI bundle is opened once and reused for the life of the process.
 			if (!ResourceLoad.UIAssetbundles.ContainsKey(bundleName))
 			{
-				UnityEngine.AssetBundle assetBundle = UnityEngine.AssetBundle.LoadFromFile(text);
+				UnityEngine.AssetBundle assetBundle = UnityEngine.AssetBundle.LoadFromFile(filePath);
 				ResourceLoad.UIAssetbundles.Add(bundleName, assetBundle);
 			}
 			return ResourceLoad.UIAssetbundles[bundleName];
 		}
-		return UnityEngine.AssetBundle.LoadFromFile(text);
+		return UnityEngine.AssetBundle.LoadFromFile(filePath);
 	}
 
 	/// <summary>
