@@ -22,11 +22,11 @@ public class SharkWidget : MonoBehaviour
 
 	public void ShowSpine()
 	{
-		string text = "0loading";
-		List<string> list = new List<string>();
-		list.Add(text);
+		string loadingName = "0loading";
+		List<string> textures = new List<string>();
+		textures.Add(loadingName);
 		// The single name "0loading" is used for the atlas, the skeleton json and the one texture.
-		SkeletonDataAsset skeletonDataAssetPre = SharkWidget.GetSkeletonDataAssetPre(text, text, list);
+		SkeletonDataAsset skeletonDataAssetPre = SharkWidget.GetSkeletonDataAssetPre(loadingName, loadingName, textures);
 		if (skeletonDataAssetPre != null)
 		{
 			this._spine.skeletonDataAsset = skeletonDataAssetPre;
@@ -36,8 +36,7 @@ public class SharkWidget : MonoBehaviour
 			this._spine.state.ClearTrack(0);
 			// With _showTime at 3 this gives TimeScale 1.88 / 3 ≈ 0.627. Changing _showTime
 			// changes playback speed.
-			float num = 1.88f / this._showTime;
-			this._spine.state.TimeScale = num;
+			this._spine.state.TimeScale = 1.88f / this._showTime;
 			RenderQueueModifier1 renderQueueModifier = this._spine.gameObject.GetComponent<RenderQueueModifier1>();
 			if (renderQueueModifier == null)
 			{
@@ -56,12 +55,12 @@ public class SharkWidget : MonoBehaviour
 	{
 		// Only the main texture of each material is released. Materials without a texture are
 		// skipped.
-		UnityEngine.Renderer component = this._spine.GetComponent<Renderer>();
-		if (component != null && component.materials != null && component.materials.Length > 0)
+		UnityEngine.Renderer renderer = this._spine.GetComponent<Renderer>();
+		if (renderer != null && renderer.materials != null && renderer.materials.Length > 0)
 		{
-			for (int i = 0; i < component.materials.Length; i++)
+			for (int i = 0; i < renderer.materials.Length; i++)
 			{
-				Texture mainTexture = component.materials[i].mainTexture;
+				Texture mainTexture = renderer.materials[i].mainTexture;
 				if (mainTexture != null)
 				{
 					ITools.UnloadAsset(mainTexture);
@@ -77,13 +76,13 @@ public class SharkWidget : MonoBehaviour
 	/// </summary>
 	public static SkeletonDataAsset GetSkeletonDataAssetPre(string atlas_txt, string json, List<string> textures)
 	{
-		string[] array = new string[textures.Count];
+		string[] texturePaths = new string[textures.Count];
 		for (int i = 0; i < textures.Count; i++)
 		{
-			array[i] = "PreGame/" + textures[i];
+			texturePaths[i] = "PreGame/" + textures[i];
 		}
-		string path = "PreGame/" + json;
-		string path2 = "PreGame/" + atlas_txt + ".atlas";
+		string jsonPath = "PreGame/" + json;
+		string atlasPath = "PreGame/" + atlas_txt + ".atlas";
 		AtlasAsset atlasAsset = ScriptableObject.CreateInstance<AtlasAsset>();
 		SkeletonDataAsset skeletonDataAsset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
 		skeletonDataAsset.fromAnimation = new string[0];
@@ -92,28 +91,28 @@ public class SharkWidget : MonoBehaviour
 		skeletonDataAsset.scale = 1f;
 		skeletonDataAsset.defaultMix = 0.2f;
 		skeletonDataAsset.name = json + "_SkeletonData";
-		atlasAsset.atlasFile = Resources.Load<TextAsset>(path2);
+		atlasAsset.atlasFile = Resources.Load<TextAsset>(atlasPath);
 		if (atlasAsset.atlasFile == null)
 		{
 			return null;
 		}
-		Material[] array2 = new Material[textures.Count];
+		Material[] materials = new Material[textures.Count];
 		for (int j = 0; j < textures.Count; j++)
 		{
-			array2[j] = new Material(Shader.Find("Spine/Special/SkeletonGhost"));
-			Texture mainTexture = Resources.Load<Texture>(array[j]);
+			materials[j] = new Material(Shader.Find("Spine/Special/SkeletonGhost"));
+			Texture mainTexture = Resources.Load<Texture>(texturePaths[j]);
 			if (mainTexture == null)
 			{
 				return null;
 			}
-			array2[j].mainTexture = mainTexture;
+			materials[j].mainTexture = mainTexture;
 		}
-		atlasAsset.materials = array2;
+		atlasAsset.materials = materials;
 		skeletonDataAsset.atlasAssets = new AtlasAsset[]
 		{
 			atlasAsset
 		};
-		skeletonDataAsset.skeletonJSON = Resources.Load<TextAsset>(path);
+		skeletonDataAsset.skeletonJSON = Resources.Load<TextAsset>(jsonPath);
 		if (skeletonDataAsset.skeletonJSON == null)
 		{
 			return null;
