@@ -49,20 +49,20 @@ public class TrieFilter
 		}
 		else
 		{
-			TrieFilter trieFilter = this;
+			TrieFilter node = this;
 			foreach (char c in key)
 			{
-				TrieFilter trieFilter2;
-				if (!trieFilter.m_values.TryGetValue(c, out trieFilter2))
+				TrieFilter child;
+				if (!node.m_values.TryGetValue(c, out child))
 				{
-					trieFilter2 = new TrieFilter(c);
-					trieFilter.m_values.Add(c, trieFilter2);
+					child = new TrieFilter(c);
+					node.m_values.Add(c, child);
 				}
-				trieFilter = trieFilter2;
+				node = child;
 			}
 			// A '\0' key with a null child marks the end of a word, so a word can end at a node
 			// that also continues into longer words.
-			trieFilter.m_values['\0'] = null;
+			node.m_values['\0'] = null;
 		}
 	}
 
@@ -79,24 +79,24 @@ public class TrieFilter
 		}
 		for (int i = 0; i < text.Length; i++)
 		{
-			TrieFilter trieFilter;
-			if (this.m_values.TryGetValue(text[i], out trieFilter))
+			TrieFilter node;
+			if (this.m_values.TryGetValue(text[i], out node))
 			{
 				// Returns the first hit from the leftmost start, which is the shortest word
 				// starting there. End markers are only checked from the second character on, since
 				// tree words have at least two.
 				for (int j = i + 1; j < text.Length; j++)
 				{
-					TrieFilter trieFilter2;
-					if (!trieFilter.m_values.TryGetValue(text[j], out trieFilter2))
+					TrieFilter child;
+					if (!node.m_values.TryGetValue(text[j], out child))
 					{
 						break;
 					}
-					if (trieFilter2.m_values.ContainsKey('\0'))
+					if (child.m_values.ContainsKey('\0'))
 					{
 						return text.Substring(i, j + 1 - i);
 					}
-					trieFilter = trieFilter2;
+					node = child;
 				}
 			}
 		}
