@@ -31,9 +31,9 @@ public class F_WinOK : MonoBehaviour {
 				okCallBack();
 			}
 		});
-		GameObject DBTClose = transform.Find("BTClose").gameObject;
-		UIEventTrigger DCloseEvnt = DBTClose.AddComponent<UIEventTrigger>();
-		EventDelegate.Add(DCloseEvnt.onClick, () => {
+		GameObject closeButton = transform.Find("BTClose").gameObject;
+		UIEventTrigger closeTrigger = closeButton.AddComponent<UIEventTrigger>();
+		EventDelegate.Add(closeTrigger.onClick, () => {
 			ShowUI(false);
 			if(cancelBack != null) {
 				cancelBack();
